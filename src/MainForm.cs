@@ -68,9 +68,15 @@ namespace PicLogic
 			// + 1 = 196 pixels.
 			int width = (_maxHorizNumbersCount + _sheet.BrockHorizCount) * (BROCK_PIXEL + 1) + 1;
 			int height = (_maxVertNumbersCount + _sheet.BrockVertCount) * (BROCK_PIXEL + 1) + 1;
+			if (_bitmap != null)
+			{
+				pictureBox1.Image = null;
+				_bitmap.Dispose();
+			}
 			_bitmap = new Bitmap(width, height);
 			Graphics g = Graphics.FromImage(_bitmap);
 			g.FillRectangle(Brushes.White, 0, 0, width, height);
+			g.Dispose();
 			pictureBox1.Image = _bitmap;
 			pictureBox1.Width = width;
 			pictureBox1.Height = height;
@@ -98,6 +104,7 @@ namespace PicLogic
 			DisplayVertNumbers(g);
 			DisplayHorizNumbers(g);
 			DisplayLines(g);
+			g.Dispose();
 		}
 		
 		private void DisplayNumber(Graphics g, Rectangle rect, ContinuityNumber number)
@@ -106,7 +113,7 @@ namespace PicLogic
 			g.DrawString(number.Number.ToString(), _font,
 			             number.Fixed ? Brushes.LightGray : Brushes.Black,
 			             rect, centeringFormat);
-			pictureBox1.Invalidate(new Region(rect));
+			pictureBox1.Invalidate(rect);
 		}
 		
 		private void DisplayVertNumber(Graphics g, int x, int index)
@@ -196,6 +203,8 @@ namespace PicLogic
 				left = (_maxHorizNumbersCount + x) * (BROCK_PIXEL + 1);
 				g.DrawLine(x == 0 || x == _sheet.BrockHorizCount || x % 5 == 0 ? penHighlight : penNormal, left, 0, left, bottom);
 			}
+			penNormal.Dispose();
+			penHighlight.Dispose();
 		}
 		
 		public delegate void UpdateBrockStateDelegate(int x, int y);
@@ -231,7 +240,7 @@ namespace PicLogic
 						break;
 					case BrockState.None:
 						g.FillRectangle(Brushes.White, rect);
-						Pen pen = new Pen(Color.Black, 1.0F);
+						Pen pen = Pens.Black;
 						// Right and Bottom are exclusive, so -1 keeps the cross inside the cell.
 						g.DrawLine(pen, rect.Left, rect.Top, rect.Right - 1, rect.Bottom - 1);
 						g.DrawLine(pen, rect.Right - 1, rect.Top, rect.Left, rect.Bottom - 1);
@@ -240,7 +249,7 @@ namespace PicLogic
 						g.FillRectangle(Brushes.White, rect);
 						break;
 				}
-				pictureBox1.Invalidate(new Region(rect));
+				pictureBox1.Invalidate(rect);
 				
 				// A negative index means the cell is not yet tied to a clue; otherwise that clue
 				// is redrawn so a change in its Fixed state shows at once.
@@ -252,6 +261,7 @@ namespace PicLogic
 				{
 					DisplayHorizNumber(g, y, brock.HorizNumIndex);
 				}
+				g.Dispose();
 			}
 		}
 		
@@ -284,10 +294,14 @@ namespace PicLogic
 		
 		void MainFormFormClosed(object sender, FormClosedEventArgs e)
 		{
-			// Waits for the solver so it does not keep touching the sheet after the form is gone.
+			// Waits for the solver so it does not keep touching the sheet after the form is gone,
+			// handling its pending Invoke calls meanwhile so neither thread waits on the other.
 			if (IsThreadRunning())
 			{
-				thread.Join();
+				while (!thread.Join(10))
+				{
+					Application.DoEvents();
+				}
 			}
 		}
 		
@@ -381,12 +395,11 @@ namespace PicLogic
 		}
 		
 		/// <summary>
-		/// Only the Running state counts; a thread that is, for example, waiting or sleeping reads
-		/// as not running here.
+		/// The solver counts as running until it ends, also while it waits in Invoke.
 		/// </summary>
 		private bool IsThreadRunning()
 		{
-			return thread != null && thread.ThreadState == System.Threading.ThreadState.Running;
+			return thread != null && thread.IsAlive;
 		}
 		
 		void EnableToolbarButtons()

@@ -1,6 +1,9 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Text;
+using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 
 namespace PicLogic.Tests
@@ -53,6 +56,61 @@ namespace PicLogic.Tests
 			Assert.Equal("x###x/#####/#x#x#/xxxxx/xx#xx/", Picture(sheet));
 			Assert.True(sheet.HorizNumbers.TrueForAll(numbers => Array.TrueForAll(numbers, number => number.Fixed)));
 			Assert.True(sheet.VertNumbers.TrueForAll(numbers => Array.TrueForAll(numbers, number => number.Fixed)));
+		}
+
+		private static FieldInfo Field(string name)
+		{
+			return typeof(MainForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic);
+		}
+
+		private static void Call(MainForm form, string name, params object[] args)
+		{
+			typeof(MainForm).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
+		}
+
+		/// <summary>Shows the puzzle, presses All and waits until the solver blocks in Invoke.</summary>
+		private static Thread StartAllAndWaitInInvoke(MainForm form)
+		{
+			Field("_sheet").SetValue(form, ReadPuzzle());
+			Call(form, "InitializeSheet");
+			form.Show();
+			Call(form, "ToolStripButtonAllClick", null, EventArgs.Empty);
+			Thread solver = (Thread)Field("thread").GetValue(form);
+			while(solver.ThreadState != ThreadState.WaitSleepJoin)
+			{
+				Thread.Sleep(1);
+			}
+			return solver;
+		}
+
+		[Fact]
+		public void EnterWhileTheSolverWaitsStartsNoSecondSolver()
+		{
+			using(MainForm form = new MainForm())
+			{
+				Thread solver = StartAllAndWaitInInvoke(form);
+				Call(form, "ToolStripTextBoxStepKeyPress", null, new KeyPressEventArgs('\r'));
+				Assert.Same(solver, Field("thread").GetValue(form));
+				form.Close();
+			}
+		}
+
+		[Fact]
+		public void ClosingWhileTheSolverWaitsEndsOnceTheSolverIsDone()
+		{
+			Thread solver = null;
+			Thread ui = new Thread(() =>
+			{
+				using(MainForm form = new MainForm())
+				{
+					solver = StartAllAndWaitInInvoke(form);
+					form.Close();
+				}
+			});
+			ui.IsBackground = true;
+			ui.Start();
+			Assert.True(ui.Join(10000));
+			Assert.False(solver.IsAlive);
 		}
 	}
 }

@@ -219,9 +219,8 @@ namespace PicLogic.Processors
 					longest = false;
 					log.DebugFormat("fillStartIndex={0}, fillLength={1}", fillStartIndex, fillLength);
 
-					// Fills only when the end stays strictly inside the line; a run touching the
-					// last cell is left alone here.
-					if(fillLength > 0 && fillStartIndex + fillLength < line.Length)
+					// Fills only when the run fits in the line, up to and including its last cell.
+					if(fillLength > 0 && fillStartIndex + fillLength <= line.Length)
 					{
 						// 塗りつぶす
 						startIndex = SetFill(nums, line, numIndex, fillStartIndex, fillLength, fuzzyFill, updateIndexes);
