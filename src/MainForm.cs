@@ -405,9 +405,9 @@ namespace PicLogic
 		void EnableToolbarButtons()
 		{
 			bool enabled = true;
-			// IsAlive is used so buttons stay off for the whole thread lifetime; the timer
-			// re-enables them within about a second after the solver ends.
-			if (thread != null && thread.IsAlive)
+			// The buttons stay off for the whole thread lifetime; the timer re-enables them within
+			// about a second after the solver ends.
+			if (IsThreadRunning())
 			{
 				enabled = false;
 			}
