@@ -240,10 +240,9 @@ namespace PicLogic
 						break;
 					case BrockState.None:
 						g.FillRectangle(Brushes.White, rect);
-						Pen pen = Pens.Black;
 						// Right and Bottom are exclusive, so -1 keeps the cross inside the cell.
-						g.DrawLine(pen, rect.Left, rect.Top, rect.Right - 1, rect.Bottom - 1);
-						g.DrawLine(pen, rect.Right - 1, rect.Top, rect.Left, rect.Bottom - 1);
+						g.DrawLine(Pens.Black, rect.Left, rect.Top, rect.Right - 1, rect.Bottom - 1);
+						g.DrawLine(Pens.Black, rect.Right - 1, rect.Top, rect.Left, rect.Bottom - 1);
 						break;
 					default:
 						g.FillRectangle(Brushes.White, rect);
@@ -338,10 +337,7 @@ namespace PicLogic
 			// if height-limited width would overflow, height is cut to width / zoom instead. For a
 			// 200x100 bitmap in 600x800 margins, 800 * 2 > 600, so the drawn size is 600x300.
 			float zoom = (float)_bitmap.Width / _bitmap.Height;
-			Rectangle rect = e.MarginBounds;
-			Rectangle marginbound;
-			rect = new Rectangle(e.MarginBounds.X, e.MarginBounds.Y, e.MarginBounds.Width, e.MarginBounds.Height);
-			marginbound = rect;
+			Rectangle marginbound = e.MarginBounds;
 			if (marginbound.Height * zoom > marginbound.Width)
 			{
 				marginbound.Height = (int)(marginbound.Width / zoom);
