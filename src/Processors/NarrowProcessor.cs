@@ -78,8 +78,8 @@ namespace PicLogic.Processors
 					startIndex = FindStateNotEqual(line, startIndex, BrockState.None);
 
 					// None、もしくは配列の終了までのブロック数を取得
-					int fillStartIndex = FindStateEqual(line, startIndex, BrockState.None);
-					int length = fillStartIndex - startIndex;
+					int noneIndex = FindStateEqual(line, startIndex, BrockState.None);
+					int length = noneIndex - startIndex;
 					log.DebugFormat("index={0}, count={1}, number={2}", startIndex, length, number.Number);
 
 					// The first gap between empty cells that is long enough for the run ends the
