@@ -40,12 +40,12 @@ namespace PicLogic.Processors
 				i = FindStateNotEqual(line, i, BrockState.None);
 
 				int fillCount = 0;
-				int start = 0;
+				int end = 0;
 
 				// Noneになるまで繰り返す.
-				for(start = i; start < line.Length && line[start].State != BrockState.None; start ++)
+				for(end = i; end < line.Length && line[end].State != BrockState.None; end ++)
 				{
-					if(line[start].State == BrockState.Fill)
+					if(line[end].State == BrockState.Fill)
 					{
 						fillCount ++;
 					}
@@ -55,12 +55,12 @@ namespace PicLogic.Processors
 				if(fillCount > 0)
 				{
 					// fillした部分がある範囲ならスプリット対象.
-					ranges.Add(new Range{Start = i, End = start - 1});
+					ranges.Add(new Range{Start = i, End = end - 1});
 				}
-				else if(start - i < minNumber)
+				else if(end - i < minNumber)
 				{
 					// 最低の数字よりも区切りが小さかったら入る余地がないため，全部Noneにする.
-					for(int j = i; j < start; j ++)
+					for(int j = i; j < end; j ++)
 					{
 						if(SetState(line, j, BrockState.None))
 						{
@@ -69,7 +69,7 @@ namespace PicLogic.Processors
 					}
 				}
 				// The outer loop's i++ then skips the empty cell ending this stretch.
-				i = start;
+				i = end;
 			}
 
 			// When ranges match runs one to one, range i must belong to run i in order.
